@@ -41,8 +41,8 @@ public abstract class BaseTimeActionInterval : ITimeAction
 
             _timeLeft = ComputeNextInterval();
             _count--;
-            // The callback runs count + 1 times; e.g. count 1 fires twice before the action ends.
-            if (_count < 0)
+            // The callback runs count times; the action ends after the last one.
+            if (_count <= 0)
             {
                 _active = false;
             }

@@ -98,6 +98,6 @@ public class SceneDirector : ITimeAction
 
     public bool IsActive()
     {
-        return false;
+        return true;
     }
 }

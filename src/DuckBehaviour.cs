@@ -1,0 +1,6 @@
+/// <summary>
+/// The duck, the player's actor.
+/// </summary>
+public class DuckBehaviour : BaseActorBehaviour
+{
+}

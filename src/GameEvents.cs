@@ -1,0 +1,12 @@
+using System;
+
+public class GameEvents
+{
+    public event Action HellCircleChanged;
+
+    public void OnHellCircleChanged()
+    {
+        if (HellCircleChanged != null)
+            HellCircleChanged();
+    }
+}

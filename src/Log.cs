@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public static class Log
+{
+    public static void Info(string message)
+    {
+        Debug.Log(message);
+    }
+
+    public static void Waning(string message)
+    {
+        Debug.LogWarning(message);
+    }
+}
