@@ -17,7 +17,7 @@ public class URect
 		// example, pos (10,0), offset (2,0) flipped and size (4,4) give a rect at (6,-2) of size 4
 		// by 4.
 		Vector2 off = box.offset;
-		off.x *= scale.x;
+		off.x *= Math.Abs(scale.x);
 		off.y *= scale.y;
 		if (flip) off.x = -off.x;
 		off = off + pos - box.size / 2;

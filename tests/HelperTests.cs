@@ -73,7 +73,8 @@ public class HelperTests : EngineTest
         box.transform.position = new Vector3(10, 0, 0);
 
         Assert.Equal(new Rect(10, -2, 4, 4), new BoxColliderRect(box).ComputeRect());
-        var rect = URect.ComputeColliderRect(collider, new Vector2(10, 0), new Vector2(1, 1), true);
+        box.transform.localScale = new Vector3(-1, 1, 1);
+        var rect = new BoxColliderRect(box).ComputeRect();
         Assert.Equal(new Rect(6, -2, 4, 4), rect);
         Assert.Equal(4, Logged(() => new BoxColliderRect(box).DebugDraw()).Split('\n').Count(l => l.StartsWith("DrawLine")));
 
