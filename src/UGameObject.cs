@@ -118,7 +118,7 @@ public class UGameObject
 		// The parent is set before the local position, so localPos is relative to that parent.
 		t.parent = parent;
 		t.localPosition = localPos;
-		t.localRotation = new Quaternion();
+		t.localRotation = Quaternion.identity;
         obj.SetActive(true);
 		return obj;
 	}
