@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Used for tracking the tracks, that are controlled by SounManager.
+/// Used for tracking the tracks, that are controlled by SoundManager.
 /// </summary>
 public class MusicTrack
 {

@@ -88,15 +88,15 @@ public class SoundManager
     /// <summary>
     /// Play selected sound at random
     /// </summary>
-    /// <param name="resroucePrefix">
+    /// <param name="resourcePrefix">
     /// Prefix of the sound resources: a random index from minIndex to maxIndex is appended to it,
     /// e.g. "effect1", "effect2", and so on.
     /// </param>
-    public static void PlaySoundRandom(string resroucePrefix, int minIndex, int maxIndex)
+    public static void PlaySoundRandom(string resourcePrefix, int minIndex, int maxIndex)
     {
         // Integer Random.Range excludes the maximum, hence +1. Prefix "hit" with 1..3 gives hit1,
         // hit2 or hit3.
-        var sound = resroucePrefix + UnityEngine.Random.Range(minIndex, maxIndex + 1);
+        var sound = resourcePrefix + UnityEngine.Random.Range(minIndex, maxIndex + 1);
         Log.Info("play sound: " + sound);
 
         PlaySound(sound);
@@ -243,9 +243,9 @@ public class SoundManager
         return t;
     }
 
-    public bool IsTrackPlaying(string resoueceName)
+    public bool IsTrackPlaying(string resourceName)
     {
-        return FindPlayingTrack(resoueceName) != null;
+        return FindPlayingTrack(resourceName) != null;
     }
 
     /// <summary>
@@ -261,9 +261,9 @@ public class SoundManager
         _tracks.Clear();
     }
 
-    private MusicTrack FindPlayingTrack(string resoureName)
+    private MusicTrack FindPlayingTrack(string resourceName)
     {
-        return _tracks.FirstOrDefault(t => t.ResourceName == resoureName);
+        return _tracks.FirstOrDefault(t => t.ResourceName == resourceName);
     }
 
     /// <summary>
