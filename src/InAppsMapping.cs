@@ -17,7 +17,7 @@ public class InAppsMapping
 		{
 			if (productEntry.GameId == productGameId) return productEntry.StoreId;
 		}
-		Log.Waning("Can't find product with game id: " + productGameId);
+		Log.Warning("Can't find product with game id: " + productGameId);
 		return null;
 	}
 
@@ -27,7 +27,7 @@ public class InAppsMapping
 		{
 			if (productEntry.StoreId == productStoreId) return productEntry.GameId;
 		}
-		Log.Waning("Can't find product with store id: " + productStoreId);
+		Log.Warning("Can't find product with store id: " + productStoreId);
 		return null;
 	}
 

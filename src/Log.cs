@@ -7,7 +7,7 @@ public static class Log
         Debug.Log(message);
     }
 
-    public static void Waning(string message)
+    public static void Warning(string message)
     {
         Debug.LogWarning(message);
     }
