@@ -7,14 +7,14 @@ public class BonusCollection
 {
 	private readonly List<ITimeBonusPolicy> _list = new List<ITimeBonusPolicy>();
 
-	public event Action<ITimeBonusPolicy> BonusCollectedHanders;
+	public event Action<ITimeBonusPolicy> BonusCollectedHandlers;
 	public event Action<ITimeBonusPolicy> BonusCompletedHandlers;
 
 	public void CollectBonus(ITimeBonusPolicy bonus, DuckBehaviour duck)
 	{
 		// If a bonus with the same Id is already active, that instance gets OnCatch. The new one
 		// is dropped and no collected event fires.
-		ITimeBonusPolicy item = _list.FirstOrDefault(item1 => item1.Id == bonus.Id);
+		ITimeBonusPolicy item = _list.FirstOrDefault(timeBonusPolicy => timeBonusPolicy.Id == bonus.Id);
 		if (item != null)
 		{
 			item.OnCatch(duck);
@@ -23,7 +23,7 @@ public class BonusCollection
 		{
 			bonus.OnCatch(duck);
 			_list.Add(bonus);
-			if (BonusCollectedHanders != null) BonusCollectedHanders(bonus);
+			if (BonusCollectedHandlers != null) BonusCollectedHandlers(bonus);
 		}
 	}
 

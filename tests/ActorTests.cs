@@ -77,7 +77,7 @@ public class ActorTests : EngineTest
         var bonuses = new BonusCollection();
         var collected = new List<string>();
         var completed = new List<string>();
-        bonuses.BonusCollectedHanders += b => collected.Add(b.Id);
+        bonuses.BonusCollectedHandlers += b => collected.Add(b.Id);
         bonuses.BonusCompletedHandlers += b => completed.Add(b.Id + (bonuses.IsPresent(b.Id) ? " present" : ""));
         var shield = new TimedBonus("shield");
         var again = new TimedBonus("shield");
