@@ -41,11 +41,11 @@ public class PopupManager
 		Log.Info("max: " + bounds.max);
 
 		// bring popup to the screen center
-		Vector3 right = _config.ScreenCenter();
+		Vector3 center = _config.ScreenCenter();
 		// Moves the popup so the center of its bounds lands on ScreenCenter. For example, with
 		// bounds.min (0,0), size (200,100) and a center of (480,320), the popup moves by
 		// (380,270).
-		Vector3 popupPos = popupObject.transform.position + (right - bounds.min) - bounds.size / 2;
+		Vector3 popupPos = popupObject.transform.position + (center - bounds.min) - bounds.size / 2;
 
 		// create collider
 		var collider = new GameObject("PopupCollider");

@@ -8,7 +8,7 @@ using UnityEngine;
 public class TaskManager : MonoBehaviour
 {
     private static TaskManager _instance;
-    private readonly TimeActions _actionsQueue = new TimeActions();
+    private readonly TimeActions _actions = new TimeActions();
 
     public static TaskManager Instance
     {
@@ -27,7 +27,7 @@ public class TaskManager : MonoBehaviour
 
     public void AddAction(ITimeAction action)
     {
-        _actionsQueue.AddAction(action);
+        _actions.AddAction(action);
     }
 
     void Awake()
@@ -38,6 +38,6 @@ public class TaskManager : MonoBehaviour
 
     void Update()
     {
-        _actionsQueue.Update();
+        _actions.Update();
     }
 }

@@ -39,11 +39,11 @@ public class TimeActions
         // same frame.
         for (var i = 0; i < _actions.Count; i++)
         {
-            var tc = _actions[i];
-            tc.Update(delta);
-            if (!tc.IsActive())
+            var action = _actions[i];
+            action.Update(delta);
+            if (!action.IsActive())
             {
-                _removed.Add(tc);
+                _removed.Add(action);
             }
         }
 

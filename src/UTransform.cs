@@ -7,9 +7,9 @@ public static class UTransform
 	{
 		var items = new List<GameObject>();
 		// Destroy takes effect at the end of the frame, so children remain until then.
-		foreach (Transform ti in t)
+		foreach (Transform child in t)
 		{
-			items.Add(ti.gameObject);
+			items.Add(child.gameObject);
 		}
 		foreach (GameObject item in items)
 		{
