@@ -14,13 +14,11 @@ public class BackTileLine
 	public BackTileLine(GameObject backProto)
 	{
 		// measure proto size
-		Vector2 fireSize = USprite.GetSize(backProto.GetComponent<tk2dSprite>());
-		Log.Info("back size: " + fireSize);
-		_backSize = fireSize;
+		_backSize = USprite.GetSize(backProto.GetComponent<tk2dSprite>());
+		Log.Info("back size: " + _backSize);
 
 		// create back infinite line
 		_backSprites.Add(backProto); // reuse current object
-		// The prototype itself is reused as the first segment.
 		_backSprites.Add(UGameObject.CloneWithPos(backProto));
 
 		foreach (GameObject obj in _backSprites)
