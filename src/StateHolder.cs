@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class StateHolder<T> where T : IState
 {
-	private IState _state;
+	private T _state;
 
 	/// <summary>
 	/// The old state exits before the new one enters. Passing null only exits the current state.
@@ -16,6 +16,6 @@ public class StateHolder<T> where T : IState
 
 	public T State
 	{
-		get { return (T) _state; }
+		get { return _state; }
 	}
 }
